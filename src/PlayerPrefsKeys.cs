@@ -1,0 +1,1 @@
+public enum PlayerPrefsKeys { Coins, ExtraKicks, ExtraTime, BallLevel, ShirtLevel, TwoPlayersMode, SuddenDeathMode, BeatTheClockMode, NoAds };
