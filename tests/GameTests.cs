@@ -3,11 +3,10 @@ using Xunit;
 
 public class GameTests : SceneTest
 {
-	PlayerScore Player(PlayerScore score, int goals, int kicks, int topCorner, int topMiddle, int bottomMiddle, int bottomCorner, int total)
+	void Player(PlayerScore score, int goals, int kicks, int topCorner, int topMiddle, int bottomMiddle, int bottomCorner, int total)
 	{
 		score.Goals = goals; score.Kicks = kicks; score.TopCorner = topCorner; score.TopMiddle = topMiddle;
 		score.BottomMiddle = bottomMiddle; score.BottomCorner = bottomCorner; score.Score = total;
-		return score;
 	}
 
 	[Theory]
