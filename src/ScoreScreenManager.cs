@@ -133,8 +133,8 @@ public class ScoreScreenManager : MonoBehaviour {
 	private void calculateAndCreditPlayerBonus(int score, SpriteText labelCoins)
 	{
 		int bonus = Constants.shirtLevelLoot[GameFlowController.LoadData(PlayerPrefsKeys.ShirtLevel.ToString())];
-		float bonusToCardinal = bonus / 100f;
-		int coinsEarned = Mathf.FloorToInt(score * bonusToCardinal);
+		float bonusFraction = bonus / 100f;
+		int coinsEarned = Mathf.FloorToInt(score * bonusFraction);
 		
 		
 		labelCoins.Text = "+ "+coinsEarned;
